@@ -36,7 +36,7 @@ internal class ItemDataPatch
         var backstabBonus = CalculateBackstabBonus(item.m_shared.m_backstabBonus,
             player.GetSkillFactor(Skills.SkillType.Sneak), isStagger);
         var backstabBonusNow =
-            $"$item_backstab: <color=orange>{item.m_shared.m_backstabBonus}x</color> <color=yellow>({backstabBonus:#:##}x)</color>";
+            $"$item_backstab: <color=orange>{item.m_shared.m_backstabBonus}x</color> <color=yellow>({backstabBonus:#.##}x)</color>";
 
         tooltip = tooltip.Replace(backstabBonusCurrent, backstabBonusNow);
         // index moves past the replaced text so the next lines are inserted right after it,

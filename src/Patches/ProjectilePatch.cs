@@ -33,7 +33,7 @@ internal class ProjectilePatch
             // goes 50 units ahead; each hit spawns an AoE.
             foreach (RaycastHit hit in Physics.RaycastAll(_camera.transform.position + forward * distance, forward, 50f))
             {
-                var pos = hit.point.normalized;
+                var pos = hit.point;
                 __instance.DoAOE(pos, ref didWork, ref raiseSkills);
             }
         }
