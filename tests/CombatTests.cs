@@ -21,9 +21,9 @@ public class CombatTests
         return player;
     }
 
-    private static HitData Hit(float slash, Vector3 direction, Character? attacker = null) => new()
+    private static HitData Hit(float slash, Vector3 direction, Character attacker = null) => new()
     {
-        m_damage = { m_slash = slash }, m_dir = direction, m_blockable = true, m_pushForce = 10f, m_attacker = attacker!
+        m_damage = { m_slash = slash }, m_dir = direction, m_blockable = true, m_pushForce = 10f, m_attacker = attacker
     };
 
     [Fact]
@@ -31,7 +31,7 @@ public class CombatTests
     {
         var blocker = Blocker(60f);
 
-        Assert.True(blocker.BlockAttack(Hit(30f, -FromFront), null!));
+        Assert.True(blocker.BlockAttack(Hit(30f, -FromFront), null));
         blocker.Damage(Hit(30f, -FromFront));
 
         Assert.Equal(70f, blocker.m_health, 3);

@@ -37,6 +37,6 @@ public class HelperTests
 
         Assert.False(comparer.Equals(text, new string('a', 3)));
         Assert.True(comparer.Equals(text, text));
-        Assert.Equal(0, comparer.GetHashCode(null!));
+        Assert.Equal(0, comparer.GetHashCode(null));
     }
 }

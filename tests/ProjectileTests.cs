@@ -26,7 +26,7 @@ public class ProjectileTests
         projectile.m_aoe = 1f;
         projectile.m_damage.m_fire = 10f;
 
-        projectile.OnHit(null!, new Vector3(40f, 0f, 0f), false);
+        projectile.OnHit(null, new Vector3(40f, 0f, 0f), false);
 
         Assert.Equal(90f, creature.m_health, 3);
     }

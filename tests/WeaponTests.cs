@@ -1,4 +1,5 @@
 using CombatOverhaulREwrite.Utils;
+using UnityEngine;
 using Xunit;
 using static ItemDrop.ItemData.ItemType;
 
@@ -8,7 +9,7 @@ public class WeaponTests
 {
     private static ItemDrop.ItemData.SharedData Load(ItemDrop item)
     {
-        var objectDB = Host.Spawn<Player>().gameObject.AddComponent<ObjectDB>();
+        var objectDB = new GameObject("ObjectDB").AddComponent<ObjectDB>();
         objectDB.m_items.Add(item.gameObject);
         objectDB.UpdateItemHashes();
         return item.m_itemData.m_shared;

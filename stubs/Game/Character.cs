@@ -32,8 +32,9 @@ public class Character : MonoBehaviour, IDestructible
         float damage = hit.GetTotalDamage();
         if (damage <= 0f) return;
         hit.ApplyModifier(HitData.DamageTypes.ApplyArmor(damage, m_armor) / damage);
-        m_health -= hit.GetTotalDamage();
-        m_staggerDamage += hit.GetTotalDamage();
+        damage = hit.GetTotalDamage();
+        m_health -= damage;
+        m_staggerDamage += damage;
         m_staggerTimer = 0f;
     }
 

@@ -12,7 +12,6 @@ public class ItemDrop : MonoBehaviour
         public enum ItemType
         {
             None,
-            Material,
             OneHandedWeapon,
             TwoHandedWeapon,
             Bow,

@@ -36,8 +36,6 @@ public struct Vector3
     public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
     public static Vector3 operator *(float d, Vector3 a) => a * d;
     public static Vector3 operator /(Vector3 a, float d) => new(a.x / d, a.y / d, a.z / d);
-
-    public override string ToString() => $"({x}, {y}, {z})";
 }
 
 public struct Quaternion
