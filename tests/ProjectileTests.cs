@@ -29,6 +29,11 @@ public class ProjectileTests
         projectile.OnHit(null, new Vector3(40f, 0f, 0f), false);
 
         Assert.Equal(90f, creature.m_health, 3);
+
+        projectile.m_owner = Creature(new Vector3(0f, 0f, -30f));
+        projectile.OnHit(null, new Vector3(60f, 0f, 0f), false);
+
+        Assert.Equal(90f, creature.m_health, 3);
     }
 
     [Fact]

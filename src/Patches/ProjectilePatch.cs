@@ -26,6 +26,8 @@ internal class ProjectilePatch
 
         if (__instance.m_aoe > 0)
         {
+            // Only the local player's own shots follow the view line; any other shot adds nothing.
+            if (!_camera || !Player.m_localPlayer || __instance.m_owner != Player.m_localPlayer) return;
             Transform t = _camera.transform;
             Vector3 forward = t.forward;
             float distance = Vector3.Distance(t.position, Player.m_localPlayer.transform.position);
