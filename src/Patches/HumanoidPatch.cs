@@ -126,8 +126,8 @@ internal class HumanoidPatch
         // Durability loss
         if (itemData.m_shared.m_useDurability)
         {
-            float num4 = itemData.m_shared.m_durabilityDrain * modifier;
-            itemData.m_durability -= num4;
+            float durabilityLoss = itemData.m_shared.m_durabilityDrain * modifier;
+            itemData.m_durability -= durabilityLoss;
         }
 
         // Shield skill raise

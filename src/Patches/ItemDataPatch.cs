@@ -30,11 +30,11 @@ internal class ItemDataPatch
         index = tooltip.IndexOf(backstabBonusCurrent);
         if (index <= -1) return;
         var player = Player.m_localPlayer;
-        bool isStagger = item.m_shared.m_itemType == ItemDrop.ItemData.ItemType.Bow;
+        bool isRanged = item.m_shared.m_itemType == ItemDrop.ItemData.ItemType.Bow;
         // Uses the local player's sneak skill, so it assumes a local player exists when a weapon
         // tooltip is built.
         var backstabBonus = CalculateBackstabBonus(item.m_shared.m_backstabBonus,
-            player.GetSkillFactor(Skills.SkillType.Sneak), isStagger);
+            player.GetSkillFactor(Skills.SkillType.Sneak), isRanged);
         var backstabBonusNow =
             $"$item_backstab: <color=orange>{item.m_shared.m_backstabBonus}x</color> <color=yellow>({backstabBonus:#.##}x)</color>";
 
@@ -48,9 +48,9 @@ internal class ItemDataPatch
     {
         if (index <= -1) return;
         var criticalBonus = GetTooltipCriticalBonus(item);
-        var meleeHitBonusText = $"\n$core_critical: <color=orange>{criticalBonus}x</color>";
-        tooltip = tooltip.Insert(index, meleeHitBonusText);
-        index += meleeHitBonusText.Length;
+        var criticalBonusText = $"\n$core_critical: <color=orange>{criticalBonus}x</color>";
+        tooltip = tooltip.Insert(index, criticalBonusText);
+        index += criticalBonusText.Length;
     }
 
     private static void UpdateFlankingBonus(ref int index, ref string tooltip, ItemDrop.ItemData item)

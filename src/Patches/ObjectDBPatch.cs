@@ -29,16 +29,16 @@ internal class ObjectDBPatch
     {
         // Values are keyed by weapon type and animation name, so primary and secondary attacks are
         // looked up separately.
-        Tuple<int, string> weaponType = new(GetWeaponType(itemDrop.m_itemData),
+        Tuple<int, string> attackKey = new(GetWeaponType(itemDrop.m_itemData),
             itemDrop.m_itemData.m_shared.m_attack.m_attackAnimation);
-        if (AttackRotationValues.TryGetValue(weaponType, out var value))
+        if (AttackRotationValues.TryGetValue(attackKey, out var value))
         {
             itemDrop.m_itemData.m_shared.m_attack.m_speedFactorRotation = value;
         }
 
-        weaponType = new Tuple<int, string>(GetWeaponType(itemDrop.m_itemData),
+        attackKey = new Tuple<int, string>(GetWeaponType(itemDrop.m_itemData),
             itemDrop.m_itemData.m_shared.m_secondaryAttack.m_attackAnimation);
-        if (AttackRotationValues.TryGetValue(weaponType, out float value2))
+        if (AttackRotationValues.TryGetValue(attackKey, out float value2))
         {
             itemDrop.m_itemData.m_shared.m_secondaryAttack.m_speedFactorRotation = value2;
         }
@@ -46,16 +46,16 @@ internal class ObjectDBPatch
 
     private static void ApplyWeaponStaggerStatChanges(ItemDrop itemDrop)
     {
-        Tuple<int, string> weaponType = new(GetWeaponType(itemDrop.m_itemData),
+        Tuple<int, string> attackKey = new(GetWeaponType(itemDrop.m_itemData),
             itemDrop.m_itemData.m_shared.m_attack.m_attackAnimation);
-        if (AttackStaggerValues.TryGetValue(weaponType, out var value))
+        if (AttackStaggerValues.TryGetValue(attackKey, out var value))
         {
             itemDrop.m_itemData.m_shared.m_attack.m_staggerMultiplier = value;
         }
 
-        weaponType = new Tuple<int, string>(GetWeaponType(itemDrop.m_itemData),
+        attackKey = new Tuple<int, string>(GetWeaponType(itemDrop.m_itemData),
             itemDrop.m_itemData.m_shared.m_secondaryAttack.m_attackAnimation);
-        if (AttackStaggerValues.TryGetValue(weaponType, out float value2))
+        if (AttackStaggerValues.TryGetValue(attackKey, out float value2))
         {
             itemDrop.m_itemData.m_shared.m_secondaryAttack.m_staggerMultiplier = value2;
         }

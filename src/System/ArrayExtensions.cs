@@ -23,12 +23,12 @@ public static class ArrayExtensions
 internal class ArrayTraverse
 {
     public readonly int[] Position;
-    private int[] maxLengths;
+    private int[] maxIndices;
 
     public ArrayTraverse(Array array)
     {
-        maxLengths = new int[array.Rank];
-        for (var i = 0; i < array.Rank; ++i) maxLengths[i] = array.GetLength(i) - 1;
+        maxIndices = new int[array.Rank];
+        for (var i = 0; i < array.Rank; ++i) maxIndices[i] = array.GetLength(i) - 1;
         Position = new int[array.Rank];
     }
 
@@ -38,7 +38,7 @@ internal class ArrayTraverse
     public bool Step()
     {
         for (var i = 0; i < Position.Length; ++i)
-            if (Position[i] < maxLengths[i])
+            if (Position[i] < maxIndices[i])
             {
                 Position[i]++;
                 for (var j = 0; j < i; j++) Position[j] = 0;

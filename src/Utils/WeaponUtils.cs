@@ -198,11 +198,11 @@ internal abstract class WeaponUtils
     /// </summary>
     public static string AttackToCode(Attack attack)
     {
-        var wepType = GetWeaponType(attack.m_weapon);
-        var atkType = (int)attack.m_attackType;
+        var weaponType = GetWeaponType(attack.m_weapon);
+        var attackType = (int)attack.m_attackType;
 
         // Doubled braces emit literal braces around the tag.
-        return $"{{CORE_{wepType}_{atkType}}}";
+        return $"{{CORE_{weaponType}_{attackType}}}";
     }
 
     public static string[] GetAttackCode(HitData hitData)
@@ -230,12 +230,12 @@ internal abstract class WeaponUtils
                 .GetStableHashCode();
     }
 
-    public static bool GetDamageTypes(ItemDrop.ItemData wepon, string attackAnimation,
+    public static bool GetDamageTypes(ItemDrop.ItemData weapon, string attackAnimation,
         out HitData.DamageTypes damageTypes)
     {
         // A null weapon maps to type 100, which has no entry, so this returns false with a default
         // damageTypes.
-        var retVal = AttackDamageType.TryGetValue(new(GetWeaponType(wepon), attackAnimation), out damageTypes);
+        var retVal = AttackDamageType.TryGetValue(new(GetWeaponType(weapon), attackAnimation), out damageTypes);
 
         return retVal;
     }
@@ -316,9 +316,9 @@ internal abstract class WeaponUtils
         if (itemData == null)
             return retVal;
 
-        foreach (var wepType in WeaponTypeCheckers)
+        foreach (var checker in WeaponTypeCheckers)
         {
-            retVal = wepType(itemData);
+            retVal = checker(itemData);
 
             if (retVal != 100)
                 break;
