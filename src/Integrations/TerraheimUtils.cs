@@ -61,8 +61,7 @@ internal class TerraheimUtils
         {
             return 202;
         }
-        // 100 seems to mean no match from this checker; other checkers are expected to handle such
-        // weapons.
+        // 100 means no match from this checker, so the next checker decides.
         return 100;
     }
 

@@ -79,7 +79,7 @@ internal class CharacterPatch
         // Counter bonus scales only the pierce part, and only while the target is mid-attack.
         if (__instance.InAttack() && hit.m_damage.m_pierce > 0f)
         {
-            hit.m_damage.m_pierce = hit.m_damage.m_pierce * CounterDamageBonus.Value;
+            hit.m_damage.m_pierce *= CounterDamageBonus.Value;
             __instance.m_backstabHitEffects.Create(hit.m_point, Quaternion.identity, __instance.transform);
         }
     }

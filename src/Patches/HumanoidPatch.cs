@@ -36,13 +36,10 @@ internal class HumanoidPatch
         // Tower shields are told apart only by a movement penalty below -0.05.
         bool isTowerShield = itemData.m_shared.m_itemType == ItemDrop.ItemData.ItemType.Shield &&
                   itemData.m_shared.m_movementModifier < -0.05f;
-        
-        bool stopBlockDamage = false;
-        
+
         if (isTowerShield)
         {
             shieldProtectionArc = TowerShieldProtectionArc.Value;
-            stopBlockDamage = true;
         }
 
         // A hit from outside the protection arc is reported as blocked, but no block logic,
@@ -159,7 +156,7 @@ internal class HumanoidPatch
                 // The factor (canParry ? 0 : 1) means the deflection push only lands on parried
                 // attacks that are not horizontal or vertical swings.
                 hitData.m_pushForce = itemData.GetDeflectionForce() * (1f - pushbackMultiplier) * (canParry ? 0f : 1f);
-                hitData.m_dir = (attacker.transform.position - __instance.transform.position);
+                hitData.m_dir = attacker.transform.position - __instance.transform.position;
                 hitData.m_dir.y = 0f;
                 hitData.m_dir.Normalize();
                 attacker.Damage(hitData);
@@ -177,7 +174,7 @@ internal class HumanoidPatch
         ItemDrop.ItemData currentWeapon = __instance.GetCurrentWeapon();
 
         if (currentWeapon != null && currentWeapon.m_shared.m_attack.m_drawDurationMin > 0f &&
-            __instance.m_attackDrawTime > 0.0)
+            __instance.m_attackDrawTime > 0f)
         {
             float skillFactor = __instance.GetSkillFactor(currentWeapon.m_shared.m_skillType);
             float minimumDrawDuration = currentWeapon.m_shared.m_attack.m_drawDurationMin;
@@ -203,7 +200,7 @@ internal class HumanoidPatch
             return false;
         }
 
-        __result = 0.0f;
+        __result = 0f;
         return false;
     }
 }

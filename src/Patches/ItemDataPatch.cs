@@ -69,9 +69,8 @@ internal class ItemDataPatch
     {
         // Reload time comes from the local player's skills and weapon, not from whoever holds the
         // item.
-        var humanoid = ((Humanoid)Player.m_localPlayer);
-        var player = (Player)humanoid;
-        var currentWeapon = humanoid.GetCurrentWeapon();
+        var player = Player.m_localPlayer;
+        var currentWeapon = player.GetCurrentWeapon();
 
         if (__instance.m_shared.m_attack.m_requiresReload)
         {
@@ -85,9 +84,9 @@ internal class ItemDataPatch
 
             var reloadSpeed = reloadTime / (1f + skillFactor * ReloadSpeedSkillFactorMultiplier.Value);
             // A non-positive reload time falls back to 1 second rather than an instant reload.
-            if (reloadSpeed <= 0.0)
+            if (reloadSpeed <= 0f)
             {
-                __result = 1.0f;
+                __result = 1f;
                 return false;
             }
 
@@ -95,7 +94,7 @@ internal class ItemDataPatch
             return false;
         }
 
-        __result = 1.0f;
+        __result = 1f;
         return false;
     }
 }

@@ -62,7 +62,7 @@ internal class PlayerPatch
         }
 
         // If no Ldarg_1 is found, index stays 0 and the first instruction is replaced.
-        list[index] = new CodeInstruction(OpCodes.Ldc_R4, 0.0f);
+        list[index] = new CodeInstruction(OpCodes.Ldc_R4, 0f);
         return list;
     }
 

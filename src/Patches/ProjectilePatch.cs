@@ -35,8 +35,7 @@ internal class ProjectilePatch
             // goes 50 units ahead; each hit spawns an AoE.
             foreach (RaycastHit hit in Physics.RaycastAll(_camera.transform.position + forward * distance, forward, 50f))
             {
-                var pos = hit.point;
-                __instance.DoAOE(pos, ref didWork, ref raiseSkills);
+                __instance.DoAOE(hit.point, ref didWork, ref raiseSkills);
             }
         }
         else if (destructible is not null)
@@ -51,14 +50,14 @@ internal class ProjectilePatch
         Character? character = destructible as Character;
         // Sneak rises only when a player's projectile hits an unalerted target that has not been
         // backstabbed in the last 300 seconds.
-        if ((bool)character &&
+        if (character &&
             __instance.m_owner != null &&
             raiseSkills &&
             __instance.m_owner.IsPlayer() &&
-            __instance.m_backstabBonus > 1.0 &&
+            __instance.m_backstabBonus > 1f &&
             character.m_baseAI != null &&
             !character.m_baseAI.IsAlerted() &&
-            (double)Time.time - (double)character.m_backstabTime > 300.0)
+            Time.time - character.m_backstabTime > 300f)
         {
             __instance.m_owner.RaiseSkill(Skills.SkillType.Sneak, 3f);
         }

@@ -1,5 +1,3 @@
-using CombatOverhaulREwrite;
-
 namespace CombatOverhaulREwrite.Utils;
 
 /// <summary>

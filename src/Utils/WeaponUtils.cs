@@ -235,9 +235,7 @@ internal abstract class WeaponUtils
     {
         // A null weapon maps to type 100, which has no entry, so this returns false with a default
         // damageTypes.
-        var retVal = AttackDamageType.TryGetValue(new(GetWeaponType(weapon), attackAnimation), out damageTypes);
-
-        return retVal;
+        return AttackDamageType.TryGetValue(new(GetWeaponType(weapon), attackAnimation), out damageTypes);
     }
 
     /// <summary>
